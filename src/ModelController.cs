@@ -154,7 +154,7 @@ public class ModelController : MonoBehaviour {
 		}
 		else if( id_model == 6)
 		{
-			mats_norim = new Material[]{face_mat_no_rim, hair_mat_no_rim, clothes_mat_no_rim, clothes_mat_no_rim};
+			mats_norim = new Material[]{hair_mat_no_rim, face_mat_no_rim, clothes_mat_no_rim, clothes_mat_no_rim};
 			mats = new Material[]{hair_mat, face_mat, clothes_mat, clothes_mat};
 		}
 		

@@ -305,7 +305,7 @@ public class OptionsGUI : Gui {
 
         }else
         {
-            Shadow_text.text = Language.Get("shadows", "General") + " Shadow ON";
+            Shadow_text.text = Language.Get("shadows", "General") + " ON";
             Shadow_text.color = selected_color;
 
             main_light.shadows = LightShadows.Hard;
@@ -324,7 +324,7 @@ public class OptionsGUI : Gui {
 
         }else
         {
-            Rim_text.text = Language.Get("rim", "General") + " Rim ON";
+            Rim_text.text = Language.Get("rim", "General") + " ON";
             Rim_text.color = selected_color;
 
         }

@@ -218,10 +218,12 @@ namespace UnityEngine
 		// Set by Application.Quit: the host stops running frames.
 		public static bool quit;
 
+		internal static GameObject[] roots() { return objects.Where(g => g.transform.parent == null).ToArray(); }
+
 		// An empty scene: what was there is destroyed, and time starts again.
 		public static void Reset()
 		{
-			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null) g.destroyNow();
+			foreach (GameObject g in roots()) g.destroyNow();
 			behaviours.Clear();
 			coroutines.Clear();
 			doomed.Clear();
@@ -240,8 +242,8 @@ namespace UnityEngine
 			if (!playing)
 			{
 				playing = true;
-				foreach (GameObject g in objects.ToArray())
-					if (g.transform.parent == null && g.activeSelf) wake(g);
+				foreach (GameObject g in roots())
+					if (g.activeSelf) wake(g);
 			}
 			each(b => !b.started, b => { b.started = true; call(b, "Start"); });
 			each(b => b.started, b => call(b, "Update"));
@@ -303,7 +305,7 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		// Active or not, as in Unity.
-		public GameObject[] GetRootGameObjects() { return Engine.objects.Where(g => g.transform.parent == null).ToArray(); }
+		public GameObject[] GetRootGameObjects() { return Engine.roots(); }
 	}
 
 	public static class SceneManager

@@ -143,6 +143,8 @@ public class OptionsGUI : Gui {
         {
             hideOptions(); 
             current_option = 0;
+            // Closing the light panel also ends light mode, so drags orbit the camera again.
+            Visor3DActivity.getInstance().b_light_rotation = false;
         }else
         {
             // Light mode is cleared first and reset only for option 3, so only the light panel

@@ -102,6 +102,8 @@ public class Visor3DActivity : Activity
 
     private int touch_id = 0;
 
+    private Coroutine block_wait = null;
+
     public void enableZoom(bool is_active)
     {
         b_active_zoom = is_active;
@@ -114,6 +116,11 @@ public class Visor3DActivity : Activity
 
     public void disableAllInteractions()
     {
+        // A lock, or a new block, cancels a running block's wait, so it cannot re-enable the view
+        // early.
+        if (block_wait != null)
+            StopCoroutine(block_wait);
+        block_wait = null;
 
         enableZoom(false);
         enableRot(false);
@@ -183,9 +190,10 @@ public class Visor3DActivity : Activity
         currentRotation = cam.transform.rotation;
         desiredRotation = cam.transform.rotation;
 
-        // Vector3.Angle is unsigned (0..180), so a camera turned left or right by the same amount
-        // gives the same xDeg.
-        xDeg = Vector3.Angle(Vector3.right, cam.transform.right);
+        // Yaw and pitch are read back, signed, as Quaternion.Euler(-yDeg, xDeg, 0) takes them, so
+        // the next drag turns on from where the camera is.
+        xDeg = rotation.eulerAngles.y;
+        yDeg = -rotation.eulerAngles.x;
         
     }
 
@@ -219,10 +227,10 @@ public class Visor3DActivity : Activity
 
     public void blockInteractions(float _time)
     {
-        // Nothing is scheduled when both interactions are already off, so the coroutine cannot
-        // re-enable a locked view.
-        if (b_active_zoom || b_active_rot)
-            StartCoroutine(blockInteractionsWait(_time));
+        // A running block is restarted; otherwise nothing is scheduled when both interactions are
+        // already off, so the coroutine cannot re-enable a locked view.
+        if (b_active_zoom || b_active_rot || block_wait != null)
+            block_wait = StartCoroutine(blockInteractionsWait(_time));
 
     }
 

@@ -161,6 +161,8 @@ namespace UnityEngine
 			if (c.step()) Engine.coroutines.Add(c);
 			return c;
 		}
+
+		public void StopCoroutine(Coroutine routine) { Engine.coroutines.Remove(routine); }
 	}
 
 	public class YieldInstruction { }
@@ -265,7 +267,7 @@ namespace UnityEngine
 		static void resume(bool endOfFrame)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (c.due(endOfFrame) && !c.step()) coroutines.Remove(c);
+				if (coroutines.Contains(c) && c.due(endOfFrame) && !c.step()) coroutines.Remove(c);
 		}
 
 		// An object that becomes active: Awake once for each behaviour, OnEnable on each activation.

@@ -341,6 +341,9 @@ public class ViewerTests
 		Assert.NotEqual(before.eulerAngles.y, after.eulerAngles.y, 1);
 		Assert.Equal(after, get<Light>().transform.rotation);
 		Assert.Equal(0, rig.rotation.eulerAngles.y, 3);
+		run("call OptionsGUI.showOption 3", "drag 100 0");
+		Assert.Equal(after, find("/light_sphere").transform.rotation);
+		Assert.NotEqual(0, rig.rotation.eulerAngles.y, 1);
 	}
 
 	[Fact]
@@ -364,6 +367,8 @@ public class ViewerTests
 		Assert.Equal(Vector3.zero, rig.localPosition);
 		Assert.Equal(0, rig.rotation.eulerAngles.y, 3);
 		Assert.Equal(0.936f, Visor3DActivity.getInstance().desiredDistance, 3);
+		run("drag 0 40", "call Visor3DActivity.resetCamera", "drag 2 0");
+		Assert.Equal(0, rig.rotation.eulerAngles.x, 1);
 	}
 
 	[Fact]

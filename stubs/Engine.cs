@@ -267,7 +267,7 @@ namespace UnityEngine
 		static void resume(bool endOfFrame)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (coroutines.Contains(c) && c.due(endOfFrame) && !c.step()) coroutines.Remove(c);
+				if (c.due(endOfFrame) && !c.step()) coroutines.Remove(c);
 		}
 
 		// An object that becomes active: Awake once for each behaviour, OnEnable on each activation.

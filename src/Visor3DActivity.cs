@@ -245,6 +245,7 @@ public class Visor3DActivity : Activity
 
         // Enable all interactions
         enableAllInteractions();
+        block_wait = null;
     }
 
 	void LateUpdate()

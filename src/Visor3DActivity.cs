@@ -17,7 +17,7 @@ public class Visor3DActivity : Activity
         {
             // Created on a new GameObject named "Visor3D" the first time it is requested, then
             // registered once; later calls return the same instance.
-            _instance = (new GameObject("Visor3D").gameObject.AddComponent<Visor3DActivity>());
+            _instance = (new GameObject("Visor3D").AddComponent<Visor3DActivity>());
 
             ActivityManager.getInstance().register(_instance);
             moveToActivitiesGroup(_instance);
@@ -203,8 +203,6 @@ public class Visor3DActivity : Activity
         main_camera = cam.transform.GetChild(0).GetComponent<Camera>();
         camera_light_rotation = Camera.main;
         LightRotation_Btn = GameObject.Find("/Canvas/Light_rotation").GetComponent<LightRotationBtn>();
-
-        float screen_ratio = (float)Screen.width / (float)Screen.height;
     }
 
     // Use this for initialization
@@ -362,8 +360,6 @@ public class Visor3DActivity : Activity
 						zoom_value = 0.0f;
 					}
 
-					zoom_value = zoom_value;
-
 					distance_prev = Vector2.Distance(new Vector2(touchZero.position.x, touchZero.position.y), new Vector2(touchOne.position.x, touchOne.position.y));
 				}
 			}
@@ -373,7 +369,6 @@ public class Visor3DActivity : Activity
 	        // Limits scale inversely with field of view: at 70 degrees the range becomes 0.15 to
 	        // 4, at 35 degrees 0.3 to 8.
 	        desiredDistance = Mathf.Clamp(desiredDistance, minDistance/(main_camera.fieldOfView/35.0f), maxDistance/(main_camera.fieldOfView/35.0f));
-			desiredDistance = desiredDistance;
 	        currentDistance = Mathf.Lerp(currentDistance, desiredDistance, Time.deltaTime * dampening);
 
 	        // Scaled by the current distance, so zoom steps are proportional and slow down near

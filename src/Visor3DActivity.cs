@@ -315,7 +315,7 @@ public class Visor3DActivity : Activity
 			if(checkTouchConditions() && !b_light_rotation)
 			{
             	currentRotation = cam.transform.rotation;
-           	 	rotation = Quaternion.Lerp(currentRotation, desiredRotation, Time.deltaTime * 10);
+           	 	rotation = Quaternion.Lerp(currentRotation, desiredRotation, Time.deltaTime * dampening);
 			}
             if(b_light_rotation)
             {

@@ -223,7 +223,7 @@ public class ModelController : MonoBehaviour {
 		if(transform.childCount > 2)
 			Destroy(transform.GetChild(2).gameObject);
 		
-		model = (GameObject) GameObject.Instantiate( (GameObject) TemplatesActivity.getInstance().getTemplateGObyName("model"+id_model));
+		model = GameObject.Instantiate( TemplatesActivity.getInstance().getTemplateGObyName("model"+id_model));
 		model.transform.SetParent(transform);
 		model.transform.localPosition = Vector3.zero;
 

@@ -106,7 +106,6 @@ public class OptionsGUI : Gui {
 
         Ambient_Text.text    =  Language.Get("ambient_color",    "General");
         Light_Text.text      =  Language.Get("light_color",      "General");
-        Light_Text.text      =  Language.Get("light_color",      "General");
         Light_angle_Text.text =  Language.Get("light_angle",     "General");
         Background_Text.text =  Language.Get("background_color", "General");
 

@@ -36,7 +36,7 @@ public class ColorPicker : MonoBehaviour, IPointerClickHandler
     {
         b_update_color = true;
 
-        Rect rect2 = GetComponent<RectTransform>().rect;
+        Rect rect = GetComponent<RectTransform>().rect;
 
         Vector2 localClick;
         RectTransformUtility.ScreenPointToLocalPointInRectangle(
@@ -44,8 +44,8 @@ public class ColorPicker : MonoBehaviour, IPointerClickHandler
 
         // The click is taken from the rect's lower-left corner and scaled to texture pixels. For
         // example, a 200-wide rect at x -100, clicked at 0 on a 256-wide texture, gives 128.
-        int x = Mathf.Clamp((int)((localClick.x - rect2.x) * tex.width / rect2.width), 0, tex.width - 1);
-        int y = Mathf.Clamp((int)((localClick.y - rect2.y) * tex.height / rect2.height), 0, tex.height - 1);
+        int x = Mathf.Clamp((int)((localClick.x - rect.x) * tex.width / rect.width), 0, tex.width - 1);
+        int y = Mathf.Clamp((int)((localClick.y - rect.y) * tex.height / rect.height), 0, tex.height - 1);
 
         col = tex.GetPixel(x, y);
         color_selected.color = col;
